@@ -112,9 +112,9 @@ public class PathfindingEnvController : MonoBehaviour
             bool outOfBoundsZ = Mathf.Abs(agentRelativePos.z) > (platformSize.y / 2f + agentMaxDistanceOffPlatform);
             // Falling more than 5 units below the platform ends the episode whatever the XZ
             // position.
-            bool egFellOff = agent.transform.position.y < (transform.position.y - 5.0f);
+            bool fellOff = agent.transform.position.y < (transform.position.y - 5.0f);
 
-            if (outOfBoundsX || outOfBoundsZ || egFellOff)
+            if (outOfBoundsX || outOfBoundsZ || fellOff)
             {
                 currentAccumulatedReward += penaltyOutOfBounds;
                 currentDoneState = true;
@@ -159,8 +159,8 @@ public class PathfindingEnvController : MonoBehaviour
             // not form a unit 2D vector.
             if (envState.DistanceToTarget > 0.001f)
             {
-                Vector3 directionToTargetXZ = vectorToTarget.normalized;
-                envState.RelativeDirectionToTarget = new System.Collections.Generic.List<float> { directionToTargetXZ.x, directionToTargetXZ.z };
+                Vector3 directionToTarget = vectorToTarget.normalized;
+                envState.RelativeDirectionToTarget = new System.Collections.Generic.List<float> { directionToTarget.x, directionToTarget.z };
             }
             else
             {
