@@ -257,7 +257,7 @@ public class PathfindingEnvController : MonoBehaviour
         if (targetCoinRadius <= 0f) targetCoinRadius = 0.1f; // 防止半径为0导致的问题
 
         // 金币中心与平台边缘之间需要保留的距离
-        float effectiveMaxSpawnRadiusForCenter = spawnPadding + targetCoinRadius;
+        float minCenterDistanceFromEdge = spawnPadding + targetCoinRadius;
 
         Vector3 placementCenterLocal = Vector3.zero; // 金币相对于平台中心(0,0)的XZ偏移
         float chosenX, chosenZ;
@@ -270,7 +270,7 @@ public class PathfindingEnvController : MonoBehaviour
             float clampedPFNorm = Mathf.Clamp01(proximityFactor.Value);
 
             // 先求出最大可能的放置半径，然后根据proximityFactor缩放
-            float actualMaxPlacementRadius = Mathf.Min(platformSize.x, platformSize.y) / 2f - effectiveMaxSpawnRadiusForCenter;
+            float actualMaxPlacementRadius = Mathf.Min(platformSize.x, platformSize.y) / 2f - minCenterDistanceFromEdge;
             actualMaxPlacementRadius = Mathf.Max(minAbsoluteDistanceFromEnvCenter, actualMaxPlacementRadius); // 确保不小于最小距离
 
             float currentDistance = 0f;
@@ -305,8 +305,8 @@ public class PathfindingEnvController : MonoBehaviour
             chosenZ = randomPoint.z;
         }
 
-        float finalMaxAllowedX = (platformSize.x / 2f) - effectiveMaxSpawnRadiusForCenter;
-        float finalMaxAllowedZ = (platformSize.y / 2f) - effectiveMaxSpawnRadiusForCenter;
+        float finalMaxAllowedX = (platformSize.x / 2f) - minCenterDistanceFromEdge;
+        float finalMaxAllowedZ = (platformSize.y / 2f) - minCenterDistanceFromEdge;
         finalMaxAllowedX = Mathf.Max(0f, finalMaxAllowedX); // 确保不为负
         finalMaxAllowedZ = Mathf.Max(0f, finalMaxAllowedZ);
 
