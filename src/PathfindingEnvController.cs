@@ -251,15 +251,13 @@ public class PathfindingEnvController : MonoBehaviour
         }
 
         // 获取目标自身的半径（取X轴缩放的一半）
-        float targetCoinRadius = 0f;
-        targetCoinRadius = target.localScale.x * 0.5f;
+        float targetCoinRadius = target.localScale.x * 0.5f;
         // Scale x of 1 gives radius 0.5; zero or negative scale falls back to 0.1.
         if (targetCoinRadius <= 0f) targetCoinRadius = 0.1f; // 防止半径为0导致的问题
 
         // 金币中心与平台边缘之间需要保留的距离
         float minCenterDistanceFromEdge = spawnPadding + targetCoinRadius;
 
-        Vector3 placementCenterLocal = Vector3.zero; // 金币相对于平台中心(0,0)的XZ偏移
         float chosenX, chosenZ;
 
         // 金币中心与环境中心之间的最小距离
@@ -286,8 +284,8 @@ public class PathfindingEnvController : MonoBehaviour
             }
 
             float randomAngle = Random.Range(0f, Mathf.PI * 2f);
-            chosenX = placementCenterLocal.x + Mathf.Cos(randomAngle) * currentDistance;
-            chosenZ = placementCenterLocal.z + Mathf.Sin(randomAngle) * currentDistance;
+            chosenX = Mathf.Cos(randomAngle) * currentDistance;
+            chosenZ = Mathf.Sin(randomAngle) * currentDistance;
         }
         else
         {
